@@ -29,6 +29,7 @@ public class mob_script : MonoBehaviour
                 exp_sprite.SetActive(true);
                 exp_sprite_bool = true;
                 active_exp_sprite.SetActive(true);
+                timer_bool = false;
             }
         }
         if(exp_sprite_bool)
