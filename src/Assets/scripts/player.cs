@@ -50,7 +50,7 @@ public class player : MonoBehaviour
         {
             coin++;
             other.gameObject.GetComponent<coin>().coin_play();
-            coin_count_text.text = string.Empty + coin;
+            coin_count_text.text = coin.ToString();
         }
         if (other.gameObject.CompareTag("pass"))
         {
