@@ -9,7 +9,6 @@ public class player : MonoBehaviour
     int coin = 0;
     Rigidbody2D rb2d;
     public GameObject scene_main_control_object;
-    int coin_temp;
     bool touch_input;
     // Start is called before the first frame update
     void Start()
@@ -59,8 +58,7 @@ public class player : MonoBehaviour
             scene_main_control_object.GetComponent<scene_control>().show_pause();
             gameObject.SetActive(false);
             scene_main_control_object.GetComponent<AudioSource>().Play();
-            coin_temp = PlayerPrefs.GetInt("coin", 0);
-            PlayerPrefs.SetInt("coin", coin_temp + coin);
+            PlayerPrefs.SetInt("coin", PlayerPrefs.GetInt("coin", 0) + coin);
             PlayerPrefs.SetInt("level_count", SceneManager.GetActiveScene().buildIndex); 
         }
     }
