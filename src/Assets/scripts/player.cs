@@ -62,13 +62,13 @@ public class player : MonoBehaviour
             PlayerPrefs.SetInt("level_count", SceneManager.GetActiveScene().buildIndex); 
         }
     }
-    public void touch_input_bool(bool touch_swith = true)
+    public void touch_input_bool(bool touch_switch = true)
     {
-        if(touch_swith)
+        if(touch_switch)
         {
             touch_input = true;
         }
-        if(!touch_swith)
+        if(!touch_switch)
         {
             touch_input = false;
         }
